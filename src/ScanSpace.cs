@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Kills the player when inside the scan area and not on a transfer; Stay covers stepping off while
+/// already inside.
+/// </summary>
+public class ScanSpace : MonoBehaviour {
+
+	void OnTriggerEnter(Collider other)
+	{
+		if (other.tag == "Player") {
+			PlayerManager _twe = other.GetComponent<PlayerManager>();
+			if (!_twe.IsOnTransfer)
+			{
+				_twe.Godie();
+			}
+		}
+	}
+
+	void OnTriggerStay(Collider other)
+	{
+		if (other.tag == "Player") {
+			PlayerManager _twe = other.GetComponent<PlayerManager>();
+			if (!_twe.IsOnTransfer)
+			{
+				_twe.Godie();
+			}
+		}
+	}
+}

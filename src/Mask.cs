@@ -78,8 +78,10 @@ public class Mask : MonoBehaviour {
 			}
 		}
 		GetComponent<Image>().color = new Color(0,0,0,1);
-		// backFunc must be set before Black is called.
-		backFunc.Invoke ();
+		// backFunc runs once the screen is opaque, when one is set.
+		if (backFunc != null) {
+			backFunc.Invoke ();
+		}
 	}
 
 	IEnumerator ToTrans(float time)

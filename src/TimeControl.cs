@@ -20,8 +20,8 @@ public class TimeControl : MonoBehaviour {
 	{
 		while (time>0) {
 			time--;
-			// Seconds are not padded: 65 shows as 1:5.
-			text.text = (time/60).ToString()+":"+(time%60).ToString();
+			// Seconds are padded: 65 shows as 1:05.
+			text.text = (time/60).ToString()+":"+(time%60).ToString("00");
 			yield return new WaitForSeconds(1);
 		}
 		PlayerManager._Instance.Godie ();

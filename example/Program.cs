@@ -1,0 +1,12 @@
+// Starts the game: plays it through once from the menu back to the menu.
+using System;
+
+public static class Program
+{
+	public static int Main()
+	{
+		var scenes = Scenes.Play(300);
+		Console.WriteLine("scenes: " + string.Join(" ", scenes));
+		return string.Join(" ", scenes) == "0 1 2 3 0" ? 0 : 1;
+	}
+}

@@ -4,22 +4,6 @@ using Xunit;
 
 public class LevelTests : World
 {
-	static void Tap(KeyCode key)
-	{
-		Input.SetKey(key, true);
-		Host.Frame();
-		Input.SetKey(key, false);
-	}
-
-	static PlayerManager PlayerOnGround(float x)
-	{
-		Scenes.Ground(0, 100);
-		var player = Scenes.MakePlayer(x, 1);
-		player.IsOnTransfer = false;
-		Host.Frame();
-		return player;
-	}
-
 	[Fact]
 	public void PlayerWalksAboveTheGroundAndStopsWithoutAKey()
 	{

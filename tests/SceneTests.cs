@@ -28,6 +28,22 @@ public class World
 		Host.Load(scene);
 		Scenes.Build(scene);
 	}
+
+	protected static void Tap(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Host.Frame();
+		Input.SetKey(key, false);
+	}
+
+	protected static PlayerManager PlayerOnGround(float x)
+	{
+		Scenes.Ground(0, 100);
+		var player = Scenes.MakePlayer(x, 1);
+		player.IsOnTransfer = false;
+		Host.Frame();
+		return player;
+	}
 }
 
 public class SceneTests : World

@@ -5,8 +5,8 @@ public static class Program
 {
 	public static int Main()
 	{
-		var scenes = Scenes.Play(300);
-		Console.WriteLine("scenes: " + string.Join(" ", scenes));
-		return string.Join(" ", scenes) == "0 1 2 3 0" ? 0 : 1;
+		string scenes = string.Join(" ", Scenes.Play(300));
+		Console.WriteLine("scenes: " + scenes);
+		return scenes == "0 1 2 3 0" ? 0 : 1;
 	}
 }

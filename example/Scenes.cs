@@ -64,7 +64,6 @@ public static class Scenes
 		g.AddComponent<Rigidbody>();
 		Box(g, 1, 0.5f, false);
 		g.AddComponent<SpriteRenderer>();
-		g.AddComponent<TransferCube>().people = g;
 		g.AddComponent<NPCControl>();
 		return g;
 	}
@@ -96,8 +95,10 @@ public static class Scenes
 		Ground(5, 40);
 		Add<PathManager>("Path").Path = new[] { Make("P0"), Make("P1", 20) };
 		var prefab = MakeNpc("Npc", 0, 0);
-		prefab.SetActive(false);
 		var npc = MakeNpc("Npc", 0, 0);
+		foreach (var g in new[] { prefab, npc })
+			g.AddComponent<TransferCube>().people = g;
+		prefab.SetActive(false);
 		var transfers = Add<TransferManager>("Transfers");
 		transfers.transPlane = new[] { prefab };
 		transfers.lastestNPC = npc;

@@ -4,16 +4,6 @@ using Xunit;
 
 public class HazardTests : World
 {
-	static GameObject Npc(float x)
-	{
-		var npc = Scenes.Make("Npc", x, 0, "NPC");
-		npc.AddComponent<Rigidbody>();
-		Scenes.Box(npc, 1, 0.5f, false);
-		npc.AddComponent<SpriteRenderer>();
-		npc.AddComponent<NPCControl>();
-		return npc;
-	}
-
 	static T Trigger<T>(string name) where T : MonoBehaviour, new()
 	{
 		var t = Scenes.Add<T>(name);
@@ -60,7 +50,7 @@ public class HazardTests : World
 		projector.transform.SetParent(machine.transform);
 		projector.enabled = false;
 		var player = Scenes.MakePlayer(9, 0);
-		GameObject a = Npc(9), b = Npc(9), c = Npc(9);
+		GameObject a = Scenes.MakeNpc("Npc", 9, 0), b = Scenes.MakeNpc("Npc", 9, 0), c = Scenes.MakeNpc("Npc", 9, 0);
 		foreach (var g in new[] { a, player.gameObject, b, c })
 		{
 			g.transform.position = Vector3.zero;
@@ -79,7 +69,7 @@ public class HazardTests : World
 	public void NpcDiesIntoTheSharedEffect()
 	{
 		var fx = Scenes.Make("Fx", 0, 0, "Fx").AddComponent<ParticleSystem>();
-		var npc = Npc(4);
+		var npc = Scenes.MakeNpc("Npc", 4, 0);
 		var control = npc.GetComponent<NPCControl>();
 		control.Speak = Scenes.Make("Speak");
 		Host.Frame();

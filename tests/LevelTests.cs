@@ -109,6 +109,7 @@ public class LevelTests : World
 		Config.SetTwoLevelConfig(4, 1, 1, 3, 120);
 		Scenes.Add<PathManager>("Path").Path = new[] { Scenes.Make("P0"), Scenes.Make("P1", 4, 4), Scenes.Make("P2", 8, 0) };
 		var npc = Scenes.MakeNpc("Npc", 0, 0);
+		npc.AddComponent<TransferCube>().people = npc;
 		Host.Run(1);
 		Assert.InRange(npc.transform.position.x, 2.7f, 2.9f);
 		Assert.True(npc.transform.rotation.z > 0.3f);

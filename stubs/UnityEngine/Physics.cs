@@ -43,26 +43,23 @@ namespace UnityEngine
 				float speed = body.velocity.magnitude, slowed = System.Math.Max(0, speed - 6 * Time.deltaTime);
 				body.velocity = speed > 0 ? body.velocity * (slowed / speed) : body.velocity;
 			}
-			var colliders = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
+			var boxes = Object.FindObjectsOfType<Collider>().Where(c => c.enabled)
+				.Select(c => (collider: c, min: c.Corner(-1), max: c.Corner(1), body: c.GetComponent<Rigidbody>() != null)).ToList();
 			var touching = new HashSet<(Collider, Collider)>();
-			for (int i = 0; i < colliders.Count; i++)
-				for (int j = i + 1; j < colliders.Count; j++)
+			for (int i = 0; i < boxes.Count; i++)
+				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && (a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null) && Overlap(a, b))
-						touching.Add((a, b));
+					var a = boxes[i];
+					var b = boxes[j];
+					if ((a.collider.isTrigger || b.collider.isTrigger) && a.collider.gameObject != b.collider.gameObject && (a.body || b.body)
+						&& a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z)
+						touching.Add((a.collider, b.collider));
 				}
 			foreach (var p in touching)
 				Send(p, contacts.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var p in contacts.Where(p => !touching.Contains(p) && p.Item1.Live && p.Item2.Live).ToList())
 				Send(p, "OnTriggerExit");
 			contacts = touching;
-		}
-
-		static bool Overlap(Collider a, Collider b)
-		{
-			Vector3 amin = a.Corner(-1), amax = a.Corner(1), bmin = b.Corner(-1), bmax = b.Corner(1);
-			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
 		}
 
 		static void Send((Collider a, Collider b) p, string message)

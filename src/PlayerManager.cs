@@ -12,7 +12,6 @@ public class PlayerManager : MonoBehaviour {
 	public AudioSource[] ac;
 	public bool isIdle = true;
 	Rigidbody _rig;
-	Vector3 targetPoint;
 	float speed = 100f;
 	Animator _Animator;
 	public ParticleSystem _Ps;

@@ -13,7 +13,6 @@ public class TransferManager : MonoBehaviour {
 	public List<GameObject> cubeList;
 	public static TransferManager _Instance;
 	public GameObject lastestNPC;
-	GameObject temp;
 
 	void Awake()
 	{
@@ -99,7 +98,7 @@ public class TransferManager : MonoBehaviour {
 	public void CreatePlane(Vector3 position, int type)
 	{
 		// type indexes transPlane, so it must be below transPlane.Length.
-		GameObject go = Instantiate(transPlane[type], position, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(transPlane[type], position, Quaternion.identity);
 		cubeList.Add(go);
 	}
 	public void DePlane(GameObject i)

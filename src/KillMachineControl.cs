@@ -15,13 +15,13 @@ public class KillMachineControl : MonoBehaviour {
 		_Ps = GetComponentInChildren<ParticleSystem>();
 		_Project = GetComponentInChildren<Projector>();
 	}
-	void Kill(GameObject Bekiller)
+	void Kill(GameObject victim)
 	{
 		StartCoroutine (EmitKillLight());
-		if (Bekiller.tag == "Player") {
+		if (victim.tag == "Player") {
 			PlayerManager._Instance.Godie();
-		} else if (Bekiller.tag == "NPC") {
-			Bekiller.GetComponent<NPCControl>().Godie();
+		} else if (victim.tag == "NPC") {
+			victim.GetComponent<NPCControl>().Godie();
 		}
 	}
 

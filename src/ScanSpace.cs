@@ -9,10 +9,10 @@ public class ScanSpace : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if (other.tag == "Player") {
-			PlayerManager _twe = other.GetComponent<PlayerManager>();
-			if (!_twe.IsOnTransfer)
+			PlayerManager player = other.GetComponent<PlayerManager>();
+			if (!player.IsOnTransfer)
 			{
-				_twe.Godie();
+				player.Godie();
 			}
 		}
 	}
@@ -20,10 +20,10 @@ public class ScanSpace : MonoBehaviour {
 	void OnTriggerStay(Collider other)
 	{
 		if (other.tag == "Player") {
-			PlayerManager _twe = other.GetComponent<PlayerManager>();
-			if (!_twe.IsOnTransfer)
+			PlayerManager player = other.GetComponent<PlayerManager>();
+			if (!player.IsOnTransfer)
 			{
-				_twe.Godie();
+				player.Godie();
 			}
 		}
 	}

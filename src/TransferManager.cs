@@ -38,9 +38,9 @@ public class TransferManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameObject[] curPlane = GameObject.FindGameObjectsWithTag("NPC");
-		foreach(GameObject i in curPlane)
+		foreach(GameObject plane in curPlane)
 		{
-			cubeList.Add(i);
+			cubeList.Add(plane);
 		}
 		cubeList.Add (lastestNPC);
 	}
@@ -101,8 +101,8 @@ public class TransferManager : MonoBehaviour {
 		GameObject go = Instantiate(transPlane[type], position, Quaternion.identity);
 		cubeList.Add(go);
 	}
-	public void DePlane(GameObject i)
+	public void DePlane(GameObject plane)
 	{
-		cubeList.Remove(i);
+		cubeList.Remove(plane);
 	}      
 }
